@@ -1,0 +1,14 @@
+namespace testNotepad
+{
+    /// <summary>
+    /// Holds the tile types that a level answers with.
+    /// </summary>
+    public class Game
+    {
+        public enum TileTypes
+        {
+            None,
+            Blocked
+        }
+    }
+}
