@@ -116,9 +116,7 @@ namespace testNotepad
 
         public Game.TileTypes TileTypeForPosF(float x, float y)
         {
-            // The int cast truncates toward zero, so a negative fraction samples the cell on the
-            // wrong side.
-            Vector2Int cell = new Vector2Int((int)x, (int)y);
+            Vector2Int cell = new Vector2Int((int)System.Math.Floor (x), (int)System.Math.Floor (y));
             Vector2 frac = new Vector2(x - cell.x, y - cell.y);
 
             float a = SampleDistForPos (cell.x, cell.y);

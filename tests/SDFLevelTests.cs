@@ -46,6 +46,9 @@ namespace testNotepad
 
             Assert.Equal (Game.TileTypes.Blocked, level.TileTypeForPosF (0.5f, 0));
             Assert.Equal (Game.TileTypes.None, level.TileTypeForPosF (5.5f, 2.5f));
+            // Left of and above the map too, the four cells blended are the ones around the position.
+            Assert.Equal (Game.TileTypes.None, level.TileTypeForPosF (-1.1f, -0.9f));
+            Assert.Equal (Game.TileTypes.Blocked, level.TileTypeForPosF (-0.5f, 0));
         }
     }
 }
