@@ -134,6 +134,16 @@ namespace testNotepad
 
         public void BuildLevelBlock(Game.TileTypes tt, int x, int y, int w, int h)
         {
+            if (tt != Game.TileTypes.Blocked)
+                return;
+
+            for (int i = x; i < x + w; i++)
+            {
+                for (int j = y; j < y + h; j++)
+                {
+                    RecordSDFPoint (i, j);
+                }
+            }
         }
     }
 }

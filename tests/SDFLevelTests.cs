@@ -50,5 +50,21 @@ namespace testNotepad
             Assert.Equal (Game.TileTypes.None, level.TileTypeForPosF (-1.1f, -0.9f));
             Assert.Equal (Game.TileTypes.Blocked, level.TileTypeForPosF (-0.5f, 0));
         }
+
+        [Fact]
+        public void BuildLevelBlockBlocksItsCells()
+        {
+            SDFLevel level = new SDFLevel ();
+            level.BuildLevelBlock (Game.TileTypes.Blocked, 2, 3, 2, 3);
+
+            Assert.Equal (Game.TileTypes.Blocked, level.TileTypeForPos (2, 3));
+            Assert.Equal (Game.TileTypes.Blocked, level.TileTypeForPos (3, 5));
+            Assert.Equal (Game.TileTypes.Blocked, level.TileTypeForPosF (2.5f, 4.5f));
+            Assert.Equal (Game.TileTypes.None, level.TileTypeForPos (4, 3));
+            Assert.Equal (Game.TileTypes.None, level.TileTypeForPos (2, 6));
+
+            level.BuildLevelBlock (Game.TileTypes.None, 2, 3, 1, 1);
+            Assert.Equal (Game.TileTypes.Blocked, level.TileTypeForPos (2, 3));
+        }
     }
 }
