@@ -11,7 +11,7 @@ namespace testNotepad
     public class SDFLevel
         : ILevel
     {
-        public static float SDF_Threshold = (float) 0.8;
+        public static float SDF_Threshold = 0.8f;
         private const int DistanceToZero = 5;
         private const float SDF_IGNORE_VALUES_BELOW = .01f;
 
