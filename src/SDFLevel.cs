@@ -33,18 +33,18 @@ namespace testNotepad
                     float dist = Vector2.Distance (new Vector2 (pointX, pointY), new Vector2 (sdfX, sdfY));
                     float value = Mathf.Clamp01 (1 - dist / DistanceToZero);
 
-                    Vector2Int i = new Vector2Int (sdfX, sdfY);
+                    Vector2Int cell = new Vector2Int (sdfX, sdfY);
 
                     float f;
                     // Unvisited cells default to the floor value, so values under it are never
                     // stored.
-                    if (!this.SDF_BlockingTile.TryGetValue (i, out f))
+                    if (!this.SDF_BlockingTile.TryGetValue (cell, out f))
                         f = SDF_IGNORE_VALUES_BELOW;
 
                     // Keeps the strongest value where squares from several black pixels overlap.
                     if (value < f) continue;
 
-                    this.SDF_BlockingTile[i] = value;
+                    this.SDF_BlockingTile[cell] = value;
                 }
             }
         }
